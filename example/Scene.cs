@@ -69,7 +69,9 @@ public class Scene {
 		scene.enemy.bullet = new Transform[] { scene.enemyBullet.transform };
 		scene.enemy.gunLocator = new string[] { "Gun0", "Gun1", "Gun2" };
 		for (int i = 0; i < 3; i++) {
-			scene.Add("Gun" + i, enemy.transform).transform.localPosition = new Vector3(10f * i - 10f, 0f, 0f);
+			Transform gun = scene.Add("Gun" + i, enemy.transform).transform;
+			gun.localPosition = new Vector3(10f * i - 10f, 0f, 0f);
+			gun.localRotation = Quaternion.AngleAxis(10f * i - 10f, new Vector3(0f, 1f, 0f));
 		}
 		scene.enemy.animationInt = new AnimationClip[] { new AnimationClip() };
 		scene.enemy.animationPlay = new AnimationClip[] { new AnimationClip(), new AnimationClip() };

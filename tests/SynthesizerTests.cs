@@ -51,7 +51,7 @@ public class SynthesizerTests : SceneTest
 				p.preset(synth);
 				Assert.InRange(synth.Envelope.SustainTime, p.sustainMin, p.sustainMax);
 				Assert.InRange(synth.Envelope.DecayTime, p.decayMin, p.decayMax);
-				Assert.Equal(synth.Envelope.TotalTime, synth.audio.clip.length, 3);
+				Assert.Equal(synth.Envelope.TotalTime, synth.audio.clip.length, 1e-4f);
 				Assert.InRange(synth.Frequency.Variation[0].value, 0.2f * 127f, 0.9f * 127f);
 			}
 		}
