@@ -23,7 +23,7 @@ public class HueSpinner : MonoBehaviour {
                 if (s == 0)
                     return new Color(v, v, v, a);
 
-                float hueAngle = h / 60f;
+                float hueAngle = Mathf.Repeat(h, 360f) / 60f;
                 int hueSlice = (int)hueAngle;
 
                 float n = v * (1f-s);				// minimum rgb

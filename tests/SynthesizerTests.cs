@@ -172,6 +172,9 @@ public class SynthesizerTests : SceneTest
 		Color blue = Colors.ColorFromHSV(200f, 1f, 1f, 0.5f);
 		Assert.Equal(new[] { 0f, 0.667f, 1f, 0.5f }, new[] { blue.r, blue.g, blue.b, blue.a }.Select(c => (float)Math.Round(c, 3)));
 		Assert.Equal(new Color(0.4f, 0.4f, 0.4f, 1f), Colors.ColorFromHSV(123f, 0f, 0.4f));
+		Assert.Equal(new Color(1f, 0f, 0f, 1f), Colors.ColorFromHSV(360f, 1f, 1f));
+		Assert.Equal(Colors.ColorFromHSV(20f, 1f, 1f), Colors.ColorFromHSV(380f, 1f, 1f));
+		Assert.Equal(new Color(1f, 0f, 0f, 1f), HueSpinner.ColorFromHSV(360f, 1f, 1f));
 
 		HSV pink = Colors.ColorToHSV(new Color(1f, 0f, 0.5f, 1f));
 		Assert.Equal(new[] { 330f, 1f, 1f }, new[] { pink.H, pink.S, pink.V });

@@ -5,8 +5,8 @@ namespace PriraRo
 	public class Colors
     {
         /// <summary>
-        /// Converts hue in degrees (0 up to 360) with saturation, value and alpha in 0..1 to a
-        /// Color. Example: h=90, s=v=1 gives sector 1, x=0.5, so r=0.5, g=1, b=0.
+        /// Converts hue in degrees (wrapped into 0 up to 360) with saturation, value and alpha in
+        /// 0..1 to a Color. Example: h=90, s=v=1 gives sector 1, x=0.5, so r=0.5, g=1, b=0.
         /// </summary>
         public static Color ColorFromHSV(float h, float s, float v, float a = 1)
         {
@@ -15,8 +15,8 @@ namespace PriraRo
                 return new Color(v, v, v, a);
 
             // The hue falls into one of six 60-degree sectors. index picks the sector and x is the
-            // position inside it, 0..1.
-            float hexsix = (h / 60f);
+            // position inside it, 0..1. Hues of 360 and past, such as a burst's shades, wrap round.
+            float hexsix = Mathf.Repeat(h, 360f) / 60f;
             int index = (int)hexsix;
             float x = hexsix - index;
 
