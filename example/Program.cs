@@ -59,7 +59,8 @@ static class Program {
 		Console.WriteLine("  hero: " + (scene.hero != null ? "at " + scene.hero.transform.position : "gone")
 			+ "; code: life " + scene.code.life.ToString("F2") + ", hero died " + scene.code.heroDied
 			+ ", enemies destroyed " + scene.code.enemiesDestroyed + ", gems " + scene.code.gems);
-		Console.WriteLine("  enemy: " + (scene.enemy != null ? "at " + scene.enemy.transform.position + ", life " + scene.enemy.life + ", tag " + scene.enemy.tag : "gone"));
+		Console.WriteLine("  enemy: " + (scene.enemy != null ? "at " + scene.enemy.transform.position + ", life " + scene.enemy.life + ", tag " + scene.enemy.tag : "gone")
+			+ "; enemy bullets in flight: " + GameObject.Find("RecycledBullets").GetComponentsInChildren<EnemyBullet>().Length);
 		Console.WriteLine("  music: " + scene.music.audio.clip.name + " at pitch " + scene.music.audio.pitch.ToString("F1")
 			+ "; fps: " + scene.fps.guiText.text + "; spinner: " + scene.spinner.renderer.material.color);
 	}
