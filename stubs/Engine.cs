@@ -7,13 +7,8 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float fixedDeltaTime = 0.02f;
+		internal const float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1f;
-
-		public static float time
-		{
-			get { return (float)Host.now; }
-		}
 
 		/// <summary>
 		/// The frame's length, and the physics step's inside FixedUpdate.

@@ -27,7 +27,7 @@ namespace UnityEngine
 
 		public bool activeSelf { get; private set; }
 
-		public bool activeInHierarchy
+		internal bool activeInHierarchy
 		{
 			get { return !destroyed && activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}

@@ -46,7 +46,7 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public float fieldOfView = 60f;
+		const float FieldOfView = 60f;
 
 		/// <summary>
 		/// The first active camera tagged MainCamera.
@@ -66,7 +66,7 @@ namespace UnityEngine
 		/// </summary>
 		public Vector3 ScreenToWorldPoint(Vector3 position)
 		{
-			float halfHeight = position.z * MathF.Tan(fieldOfView * MathF.PI / 360f);
+			float halfHeight = position.z * MathF.Tan(FieldOfView * MathF.PI / 360f);
 			float halfWidth = halfHeight * Screen.width / Screen.height;
 			Vector3 local = new Vector3((2f * position.x / Screen.width - 1f) * halfWidth, (2f * position.y / Screen.height - 1f) * halfHeight, position.z);
 			return transform.position + transform.rotation * local;
