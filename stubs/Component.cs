@@ -95,6 +95,22 @@ namespace UnityEngine
 		}
 
 		/// <summary>
+		/// On activation: Awake the first time, then OnEnable where enabled.
+		/// </summary>
+		internal void Wake()
+		{
+			if (!awoken)
+			{
+				awoken = true;
+				Call("Awake");
+			}
+			if (enabled && gameObject.activeInHierarchy)
+			{
+				Call("OnEnable");
+			}
+		}
+
+		/// <summary>
 		/// Calls the method of that name, private ones and those of base types included, with the
 		/// value where it takes one. False where there is no such method.
 		/// </summary>

@@ -89,15 +89,7 @@ namespace UnityEngine
 				}
 				if (on)
 				{
-					if (!behaviour.awoken)
-					{
-						behaviour.awoken = true;
-						behaviour.Call("Awake");
-					}
-					if (behaviour.enabled && activeInHierarchy)
-					{
-						behaviour.Call("OnEnable");
-					}
+					behaviour.Wake();
 				}
 				else
 				{
@@ -131,10 +123,7 @@ namespace UnityEngine
 			Component component = Attach(type);
 			if (activeInHierarchy && component is MonoBehaviour)
 			{
-				MonoBehaviour behaviour = (MonoBehaviour)component;
-				behaviour.awoken = true;
-				behaviour.Call("Awake");
-				behaviour.Call("OnEnable");
+				((MonoBehaviour)component).Wake();
 			}
 			return component;
 		}

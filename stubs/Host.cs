@@ -47,7 +47,10 @@ namespace UnityEngine
 				{
 					((GameObject)destroy.obj).Kill();
 				}
-				destroy.obj.destroyed = true;
+				else
+				{
+					destroy.obj.destroyed = true;
+				}
 			}
 			behaviours.RemoveAll(b => b.destroyed);
 			bodies.RemoveAll(b => b.destroyed);

@@ -205,10 +205,7 @@ public class CombatTests : SceneTest
 
 		scene.hero.Fire(0f);
 		Assert.True(bullet.gameObject.activeSelf);
-		GameObject wall = Wall();
-		Scene.Touch(bullet, wall.transform);
-		Assert.False(bullet.gameObject.activeSelf);
-		Assert.Null(wall.transform.Find("HeroParticle(Clone)"));
+		HitWall(bullet, "HeroParticle(Clone)");
 	}
 
 	[Fact]
@@ -226,11 +223,7 @@ public class CombatTests : SceneTest
 		Assert.False(bullet.gameObject.activeSelf);
 		Assert.NotNull(scene.hero.transform.Find("EnemyParticle(Clone)"));
 
-		EnemyBullet other = Live<EnemyBullet>()[0];
-		GameObject wall = Wall();
-		Scene.Touch(other, wall.transform);
-		Assert.False(other.gameObject.activeSelf);
-		Assert.Null(wall.transform.Find("EnemyParticle(Clone)"));
+		HitWall(Live<EnemyBullet>()[0], "EnemyParticle(Clone)");
 	}
 
 	[Fact]
@@ -326,11 +319,16 @@ public class CombatTests : SceneTest
 		return new Vector3(v.x, v.y, 0f).magnitude;
 	}
 
-	static GameObject Wall()
+	/// <summary>
+	/// The bullet touches a BulletDestroyer: it goes back to its pool with no burst.
+	/// </summary>
+	static void HitWall(Component bullet, string burst)
 	{
 		GameObject wall = new GameObject("Wall");
 		wall.tag = "BulletDestroyer";
 		wall.AddComponent<Collider>();
-		return wall;
+		Scene.Touch(bullet, wall.transform);
+		Assert.False(bullet.gameObject.activeSelf);
+		Assert.Null(wall.transform.Find(burst));
 	}
 }
