@@ -38,11 +38,19 @@ public class EnemyBullet : MonoBehaviour {
 		{
 			hero=GameObject.FindWithTag("HeroM");
 		}
+		isReady=true;
 	}
 	
+	/// <summary>
+	/// The engine calls Start itself after the first OnEnable, so only a reuse launches from here;
+	/// launching twice would double the force.
+	/// </summary>
 	void OnEnable()
 	{
-		Start();
+		if(isReady)
+		{
+			Start();
+		}
 	}
 	
 	void FixedUpdate()

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine's physics, with no collision detection: bodies of mass 1 fall with
-// gravity and move by their velocity each physics step; the host reports contacts.
+// gravity and move by their velocity each physics step; forces and torques added between steps are
+// summed and change the velocities at the next step, as the engine's do; the host reports contacts.
 namespace UnityEngine
 {
 	public enum ForceMode
@@ -17,15 +18,16 @@ namespace UnityEngine
 	{
 		public Vector3 velocity, angularVelocity;
 		public bool useGravity = true, isKinematic;
+		Vector3 force, torque;
 
 		public void Sleep()
 		{
-			velocity = angularVelocity = Vector3.zero;
+			velocity = angularVelocity = force = torque = Vector3.zero;
 		}
 
 		public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
 		{
-			velocity = velocity + Change(force, mode);
+			this.force = this.force + Change(force, mode);
 		}
 
 		public void AddRelativeForce(float x, float y, float z, ForceMode mode = ForceMode.Force)
@@ -35,7 +37,7 @@ namespace UnityEngine
 
 		public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
 		{
-			angularVelocity = angularVelocity + Change(torque, mode);
+			this.torque = this.torque + Change(torque, mode);
 		}
 
 		static Vector3 Change(Vector3 amount, ForceMode mode)
@@ -47,6 +49,9 @@ namespace UnityEngine
 		{
 			if (!isKinematic && !destroyed && gameObject.activeInHierarchy)
 			{
+				velocity = velocity + force;
+				angularVelocity = angularVelocity + torque;
+				force = torque = Vector3.zero;
 				if (useGravity)
 				{
 					velocity = velocity + new Vector3(0f, -9.81f, 0f) * seconds;
