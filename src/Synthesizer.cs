@@ -47,7 +47,7 @@ public class Synthesizer : AbstractSynthesizer
         // Length matches the envelope; a zero-length envelope still gets one sample, since a clip
         // cannot be empty.
         var samples = Mathf.RoundToInt(Envelope.TotalTime * AudioSettings.outputSampleRate);
-        audio.clip = AudioClip.Create(name + " (8Synth)", samples < 1 ? 1 : samples, 1, 44100, _3D, streamed, OnAudioRead, OnAudioSetPosition);
+        audio.clip = AudioClip.Create(name + " (8Synth)", samples < 1 ? 1 : samples, 1, AudioSettings.outputSampleRate, _3D, streamed, OnAudioRead, OnAudioSetPosition);
     }
 
 	public void WriteToBuffer(float[] data) {

@@ -6,10 +6,7 @@ namespace UnityEngine
 {
 	public static class AudioSettings
 	{
-		public static int outputSampleRate
-		{
-			get { return 44100; }
-		}
+		public static int outputSampleRate { get; set; } = 44100;
 	}
 
 	public sealed class AudioClip : Object

@@ -24,6 +24,12 @@ public class SynthesizerTests : SceneTest
 		synth.Envelope.DecayTime = 1f;
 		Assert.NotSame(clip, synth.audio.clip);
 		Assert.Equal(1.6f, synth.audio.clip.length, 4);
+
+		AudioSettings.outputSampleRate = 48000;
+		Synthesizer at48k = new GameObject("48k").AddComponent<Synthesizer>();
+		AudioSettings.outputSampleRate = 44100;
+		synth.Initialize();
+		Assert.Equal(1f, at48k.audio.clip.length, 4);
 	}
 
 	[Fact]
