@@ -35,8 +35,9 @@ public class Tremolo
 
     public float Level()
     {
-        // Depth 0 always gives 1; depth 0.5 swings the gain between 0.5 and 1.
-        return Mathf.Lerp(1f - Depth, 1f, waveForm.Sample(phase));
+        // The wave's -1 to 1 is mapped onto 0 to 1, so the gain follows the whole cycle. Depth 0
+        // always gives 1; depth 0.5 swings the gain between 0.5 and 1.
+        return Mathf.Lerp(1f - Depth, 1f, waveForm.Sample(phase) * 0.5f + 0.5f);
     }
 
     public float Hertz

@@ -155,7 +155,9 @@ public class SynthesizerTests : SceneTest
 		Assert.Equal(4.757f, tremolo.Hertz, 3);
 		Assert.Equal(0.5f, tremolo.Speed, 4);
 		Assert.Equal(0.5f, tremolo.Level());
-		tremolo.Move(0.5f / tremolo.Hertz);
+		tremolo.Move(0.25f / tremolo.Hertz);
+		Assert.Equal(0.75f, tremolo.Level(), 4);
+		tremolo.Move(0.25f / tremolo.Hertz);
 		Assert.Equal(1f, tremolo.Level(), 4);
 		tremolo.Reset();
 		Assert.Equal(0.5f, tremolo.Level());
