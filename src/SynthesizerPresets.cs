@@ -18,8 +18,8 @@ public static class SynthesizerPresets
         if (RandomBool)
         {
             float punch = Random.Range(0.2f, 0.5f);
-            synthesizer.Frequency.Variation.postWrapMode = WrapMode.Loop;
-            synthesizer.Frequency.Variation.preWrapMode = WrapMode.Loop;
+            synthesizer.Frequency.Variation.postWrapMode = WrapMode.ClampForever;
+            synthesizer.Frequency.Variation.preWrapMode = WrapMode.ClampForever;
             // Moves the end key to time punch, 0.2 to 0.5, so the pitch settles by then.
             synthesizer.Frequency.Variation.MoveKey(1, new Keyframe(punch, end));
             synthesizer.Frequency.Variation.Flatten();

@@ -8,6 +8,7 @@ namespace UnityEngine
 	{
 		Default = 0,
 		Loop = 2,
+		ClampForever = 8,
 	}
 
 	public struct Keyframe
