@@ -105,7 +105,7 @@ public class Synthesizer : AbstractSynthesizer
         time = position * InverseSampleRate;
         // Phase is rebuilt from the pitch at the sought position rather than built up over time;
         // on position 0 it is 0.
-        phase = time * Frequency.HertzAt(time);
+        phase = time * Frequency.HertzAt(Mathf.InverseLerp(0f, Envelope.TotalTime, time));
         Tremolo.Reset();
         // Puts the tremolo at the same point as the seek position.
         Tremolo.Move(time);
